@@ -99,7 +99,7 @@ namespace RepoHUDTweaks
                 signBackground.color = sign.color * new Color(1, 1, 1, 0.1f);
 
             numText.color = Helpers.ToColor(Plugin.OverchargeUILegacyColor.Value, colorNum);
-            numTextMax.color = (Plugin.OverchargeUILegacyMatchSlash.Value) ? Helpers.ToColor(Plugin.OverchargeUILegacyMaxColor.Value, colorNum) : Helpers.ToColor(Plugin.OverchargeUILegacyColor.Value, colorMax);
+            numTextMax.color = (Plugin.OverchargeUILegacyMatchSlash.Value) ? Helpers.ToColor(Plugin.OverchargeUILegacyColor.Value, colorNum) : Helpers.ToColor(Plugin.OverchargeUILegacyMaxColor.Value, colorMax);
             // The max text carries the colour name "red" inline, replaced by the configured
             // colour.
             numTextMax.text = numTextMax.text.Replace("red", Plugin.OverchargeUILegacyColor.Value);

@@ -59,7 +59,7 @@ namespace RepoHUDTweaks
             tumbleUI.canExitColor1 = Helpers.ToColor(Plugin.TumbleUIColorExitLight.Value, hexColorExitLight);
             tumbleUI.canExitColor2 = Helpers.ToColor(Plugin.TumbleUIColorExitDark.Value, hexColorExitDark);
             tumbleUI.canNotExitColor1 = Helpers.ToColor(Plugin.TumbleUIColorStunnedLight.Value, hexColorStunnedLight);
-            tumbleUI.canNotExitColor2 = Helpers.ToColor(Plugin.TumbleUIColorStunnedLight.Value, hexColorStunnedDark);
+            tumbleUI.canNotExitColor2 = Helpers.ToColor(Plugin.TumbleUIColorStunnedDark.Value, hexColorStunnedDark);
             // The frame rate becomes a frame interval, e.g. 20 fps gives 0.05 seconds.
             tumbleUI.updateTime = 1/(float)Plugin.TumbleUIFrameRate.Value;
             tumbleUI.introSpeed = Plugin.TumbleUIInSpeed.Value;
