@@ -100,6 +100,7 @@ namespace RepoHUDTweaks.patches
 			ApplyColorToMeshRenderer(__instance.RoomVolume, Helpers.ToColor(Plugin.MapUnexploredColor.Value, colorUnexplored));
 			// Only the first sprite renderer under the module prefab is recoloured.
 			__instance.ModulePrefab.GetComponentInChildren<SpriteRenderer>().color = Helpers.ToColor(Plugin.MapUnexploredGraphicColor.Value, colorUnexploredGraphic);
+			UpdateBG();
 		}
 
 		static void ApplyColorToMeshRenderer (GameObject mapObject, Color color)
