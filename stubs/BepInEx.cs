@@ -14,15 +14,8 @@ namespace BepInEx
     public class BepInPlugin : Attribute
     {
         public string GUID { get; }
-        public string Name { get; }
-        public string Version { get; }
 
-        public BepInPlugin(string GUID, string Name, string Version)
-        {
-            this.GUID = GUID;
-            this.Name = Name;
-            this.Version = Version;
-        }
+        public BepInPlugin(string GUID, string Name, string Version) => this.GUID = GUID;
     }
 
     public class BaseUnityPlugin : MonoBehaviour
@@ -45,7 +38,6 @@ namespace BepInEx
 
     public class PluginInfo
     {
-        public BepInPlugin Metadata { get; set; }
         public BaseUnityPlugin Instance { get; set; }
     }
 }
@@ -63,14 +55,13 @@ namespace BepInEx.Bootstrap
         /// Loads a plugin as the loader does: registers it under its guid, then adds it as a
         /// component of the manager object, so its Awake runs.
         /// </summary>
-        public static BaseUnityPlugin LoadPlugin(Type pluginType)
+        public static void LoadPlugin(Type pluginType)
         {
-            var info = new PluginInfo { Metadata = pluginType.GetCustomAttribute<BepInPlugin>() };
-            PluginInfos[info.Metadata.GUID] = info;
+            var info = new PluginInfo();
+            PluginInfos[pluginType.GetCustomAttribute<BepInPlugin>().GUID] = info;
             if (!manager)
                 manager = new GameObject("BepInEx_Manager");
             info.Instance = (BaseUnityPlugin)manager.AddComponent(pluginType);
-            return info.Instance;
         }
     }
 }

@@ -389,8 +389,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
-
-        public override string ToString() => "#" + ColorUtility.ToHtmlStringRGBA(this);
     }
 
     public static class ColorUtility
@@ -451,8 +449,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
 
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
 
     public class Light : Behaviour
@@ -465,7 +461,7 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public class Renderer : Component
+    public class MeshRenderer : Component
     {
         private Material ownMaterial;
 
@@ -473,11 +469,7 @@ namespace UnityEngine
         public Material material => ownMaterial ??= new Material();
     }
 
-    public class MeshRenderer : Renderer
-    {
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Color color = Color.white;
     }
