@@ -38,7 +38,6 @@ namespace BepInEx
 
     public class PluginInfo
     {
-        public BaseUnityPlugin Instance { get; set; }
     }
 }
 
@@ -57,11 +56,10 @@ namespace BepInEx.Bootstrap
         /// </summary>
         public static void LoadPlugin(Type pluginType)
         {
-            var info = new PluginInfo();
-            PluginInfos[pluginType.GetCustomAttribute<BepInPlugin>().GUID] = info;
+            PluginInfos[pluginType.GetCustomAttribute<BepInPlugin>().GUID] = new PluginInfo();
             if (!manager)
                 manager = new GameObject("BepInEx_Manager");
-            info.Instance = (BaseUnityPlugin)manager.AddComponent(pluginType);
+            manager.AddComponent(pluginType);
         }
     }
 }
