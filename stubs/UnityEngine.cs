@@ -274,8 +274,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-                .OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            List<MonoBehaviour> behaviours = Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList())
             {
                 behaviour.started = true;
