@@ -102,7 +102,7 @@ namespace RepoHUDTweaks
             numTextMax.color = (Plugin.OverchargeUILegacyMatchSlash.Value) ? Helpers.ToColor(Plugin.OverchargeUILegacyColor.Value, colorNum) : Helpers.ToColor(Plugin.OverchargeUILegacyMaxColor.Value, colorMax);
             // The max text carries the colour name "red" inline, replaced by the configured
             // colour.
-            numTextMax.text = numTextMax.text.Replace("red", Plugin.OverchargeUILegacyColor.Value);
+            numTextMax.text = numTextMax.text.Replace("red", Plugin.OverchargeUILegacyMaxColor.Value);
 
             // force show the overcharge round bar UI because a sustained overcharge will put it on a delay, which is easier to tell when it mispredicts when overcharge will run out
             if (PhysGrabber.instance.physGrabBeamOverChargeFloat > 0 && roundBarUI && !roundBarUI.roundBarBG.enabled)

@@ -63,7 +63,7 @@ namespace RepoHUDTweaks
                 // Same colour at 10% alpha for the background copy.
                 zapSignBackground.color = zapSign.color * new Color(1, 1, 1, 0.1f);
 
-            staminaText.color = Helpers.ToColor(Plugin.StaminaZapSignColor.Value, hexColorZapSign);
+            staminaText.color = Helpers.ToColor(Plugin.StaminaColor.Value, hexColorStamina);
             staminaTextMax.color = (Plugin.StaminaMaxMatchSlash.Value) ? Helpers.ToColor(Plugin.StaminaColor.Value, hexColorStamina) : Helpers.ToColor(Plugin.StaminaMaxColor.Value, hexColorMaxStamina);
             // The max text carries the colour name "orange" inline, replaced by the configured
             // colour, matching what EnergyUIPatch writes.

@@ -303,6 +303,9 @@ namespace RepoHUDTweaks {
                 // start. It therefore copies this setup's file as it was on disk from the last
                 // run.
                 OverwriteGlobalSave();
+                // localConfig was read before the copy, so it is read again; otherwise its binds
+                // would take the old values and write them back over the fresh copy.
+                localConfig.Reload();
             }
             // Chooses the settings file once per start. Changing "Use Global Config" while the
             // game runs does not switch files until the next launch.

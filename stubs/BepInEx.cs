@@ -100,18 +100,29 @@ namespace BepInEx.Configuration
         {
             ConfigFilePath = configPath;
             if (File.Exists(configPath))
-            {
-                string section = "";
-                foreach (string line in File.ReadAllLines(configPath).Select(l => l.Trim()))
-                {
-                    if (line.StartsWith("[") && line.EndsWith("]"))
-                        section = line.Substring(1, line.Length - 2);
-                    else if (!line.StartsWith("#") && line.Contains('='))
-                        settings[(section, line.Substring(0, line.IndexOf('=')).Trim())] = line.Substring(line.IndexOf('=') + 1).Trim();
-                }
-            }
+                Reload();
             if (saveOnInit)
                 Save();
+        }
+
+        /// <summary>Reads the file again: bound entries take its values, the rest is kept as text.</summary>
+        public void Reload()
+        {
+            string section = "";
+            foreach (string line in File.ReadAllLines(ConfigFilePath).Select(l => l.Trim()))
+            {
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                    section = line.Substring(1, line.Length - 2);
+                else if (!line.StartsWith("#") && line.Contains('='))
+                {
+                    var key = (section, line.Substring(0, line.IndexOf('=')).Trim());
+                    string text = line.Substring(line.IndexOf('=') + 1).Trim();
+                    if (settings.TryGetValue(key, out object found) && found is ConfigEntryBase entry)
+                        entry.SetSerializedValue(text);
+                    else
+                        settings[key] = text;
+                }
+            }
         }
 
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)

@@ -58,6 +58,10 @@ public class HudTests
         Assert.Equal("#405060FF", Hex(energy.textEnergyMax.color));
         Assert.Equal("#708090FF", Hex(Child<Image>(energy, "Zap").color));
         Assert.Equal(Mathf.Lerp(0.04f, 0.97f, 13.1f / 40f), Child<Image>(energy, "Zap").fillAmount, 4);
+
+        energy.flashColorTime = 1f;
+        Frames();
+        Assert.Equal("#102030FF", Hex(energy.Text.color));
     }
 
     [Fact]
@@ -145,7 +149,7 @@ public class HudTests
         Frames(3);
         Assert.Equal("<b><color=#008b20>/</color></b>100", Find<HealthUI>().textMaxHealth.text);
         Assert.Equal("<b><color=#ffa500>/</color></b>40", Find<EnergyUI>().textEnergyMax.text);
-        Assert.Equal("<b><color=#ff0700>/</color></b>100", Find<OverchargeUI>().textOverchargeMax.text);
+        Assert.Equal("<b><color=#fc0000>/</color></b>100", Find<OverchargeUI>().textOverchargeMax.text);
         Assert.Equal("<b><color=#0000ff>/</color></b>10", Find<GoopUpgrades.ShieldUI>().textEnergyMax.text);
     }
 

@@ -50,6 +50,21 @@ public class LoadAndConfigTests
     }
 
     [Fact]
+    public void SavingAndUsingTheGlobalConfigInOneStart_UsesAndKeepsTheFreshCopy()
+    {
+        string folder = Start(beforeLoad: f =>
+        {
+            Write(ConfigFile(f, "Welvevio.PlayerTweaks.Global.cfg"), "[Global Config]\nUse Global Config = true\nSave This Config to Global Config = true\n");
+            Write(ConfigFile(f, "Welvevio.PlayerTweaks.cfg"), "[Health UI]\nHealth Color = #102030\n");
+            Write(GlobalFile(f), "[Health UI]\nHealth Color = #405060\n");
+        });
+        Frames(3);
+
+        Assert.Equal("#102030FF", Hex(Find<HealthUI>().Text.color));
+        Assert.Contains("Health Color = #102030", File.ReadAllText(GlobalFile(folder)));
+    }
+
+    [Fact]
     public void WithoutTheOtherPlugins_TheirSettingsAndPatchesAreAbsent()
     {
         string folder = Start(otherPlugins: false);

@@ -25,7 +25,7 @@ public class OtherUiTests
         Frames(2);
         Assert.True(ring.enabled);
         Assert.Equal("50", legacy.Text.text);
-        Assert.Equal("<b><color=#102030>/</color></b>100OC", legacy.textOverchargeMax.text);
+        Assert.Equal("<b><color=#405060>/</color></b>100OC", legacy.textOverchargeMax.text);
         Assert.Equal(("#102030FF", "#102030FF"), (Hex(legacy.Text.color), Hex(legacy.textOverchargeMax.color)));
         Assert.Equal("#708090FF", Hex(Child<Image>(legacy, "Icon").color));
         Assert.Equal(Mathf.Lerp(0.03f, 0.96f, 0.5f), Child<Image>(legacy, "Icon").fillAmount, 4);

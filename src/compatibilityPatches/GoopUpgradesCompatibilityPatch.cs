@@ -105,9 +105,8 @@ public class UITweak_GoopUpgrades_Shield : MonoBehaviour {
 
         int currentShield = shield.shieldValue;
         int maxShield     = shield.shieldMax;
-        // A max shield of 0 gives NaN or infinity. Infinity clamps to full, but NaN passes both
-        // checks in NormalizeFillAmount and goes straight to Lerp.
-        shieldSign.fillAmount = NormalizeFillAmount((float)currentShield / (float)maxShield);
+        // With no shield capacity (a max shield of 0) the sign is drawn empty.
+        shieldSign.fillAmount = NormalizeFillAmount(maxShield > 0 ? (float)currentShield / (float)maxShield : 0f);
     }
 
     private float NormalizeFillAmount(float amount) {
