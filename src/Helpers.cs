@@ -9,8 +9,6 @@ namespace RepoHUDTweaks
     public class Helpers
     {
 
-        // 8. --- REUSABLE COLOR HELPER FUNCTIONS ---
-        
         // Converts Unity Color (0.0-1.0) to Hex String (FFFFFF)
         public static string ToHex(Color color) 
         {
