@@ -22,7 +22,7 @@ namespace RepoHUDTweaks.patches
                 return;
 
             DirtFinderMapPlayer.Instance.transform.Find("Player Graphic").GetComponent<SpriteRenderer>().color
-                = Helpers.ToColor(Plugin.MapObjectPlayerColor.Value, "#72ff79");
+                = Helpers.ToColor(Plugin.MapObjectPlayerColor.Value, MapPatch.colorObjectPlayer);
         }
 
         [HarmonyPatch(typeof(DirtFinderMapDoorTarget), "Start")]
@@ -49,7 +49,7 @@ namespace RepoHUDTweaks.patches
             {
                 // Accessing material gives each renderer its own material instance, so other
                 // objects sharing it keep their colour.
-                mr.material.color = Helpers.ToColor(Plugin.MapObjectDoorColor.Value, "#45ff50");
+                mr.material.color = Helpers.ToColor(Plugin.MapObjectDoorColor.Value, MapPatch.colorObjectDoor);
             }
         }
 
@@ -68,8 +68,8 @@ namespace RepoHUDTweaks.patches
         {
             Color GetLerp(int index, int count)
             {
-                Color startColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorStart.Value, "#ffffff");
-                Color endColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorEnd.Value, "#ffffff");
+                Color startColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorStart.Value, MapPatch.colorObjectBacktrack);
+                Color endColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorEnd.Value, MapPatch.colorObjectBacktrack);
 
                 return Color.Lerp(startColor, endColor, (float)index/(float)count);
             }
