@@ -114,7 +114,7 @@ namespace RepoHUDTweaks
             {
                 // The overcharge value is used directly as the fraction; 0.5 gives Lerp(0.03,
                 // 0.96, 0.5) = 0.495.
-                sign.fillAmount = NormalizeFillAmount((float)PhysGrabber.instance.physGrabBeamOverChargeFloat);
+                sign.fillAmount = NormalizeFillAmount(PhysGrabber.instance.physGrabBeamOverChargeFloat);
             }
             else
             {

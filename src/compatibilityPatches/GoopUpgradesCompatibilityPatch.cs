@@ -63,7 +63,7 @@ public class UITweak_GoopUpgrades_Shield : MonoBehaviour {
         shieldSign.type                 = Image.Type.Filled;
         // A copy of the icon is placed behind it, as sibling 0, to show the empty part of the fill
         // bar.
-        shieldSignBackground            = Object.Instantiate<GameObject>(shieldSign.gameObject, shieldSign.gameObject.transform.parent).GetComponent<Image>();
+        shieldSignBackground            = Instantiate(shieldSign.gameObject, shieldSign.gameObject.transform.parent).GetComponent<Image>();
         shieldSignBackground.gameObject.name = "Shield Sign Background";
         shieldSignBackground.gameObject.transform.SetSiblingIndex(0);
         shieldSignBackground.color      = Color.clear;
@@ -106,7 +106,7 @@ public class UITweak_GoopUpgrades_Shield : MonoBehaviour {
         int currentShield = shield.shieldValue;
         int maxShield     = shield.shieldMax;
         // With no shield capacity (a max shield of 0) the sign is drawn empty.
-        shieldSign.fillAmount = NormalizeFillAmount(maxShield > 0 ? (float)currentShield / (float)maxShield : 0f);
+        shieldSign.fillAmount = NormalizeFillAmount(maxShield > 0 ? (float)currentShield / maxShield : 0f);
     }
 
     private float NormalizeFillAmount(float amount) {

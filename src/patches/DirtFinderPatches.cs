@@ -71,7 +71,7 @@ namespace RepoHUDTweaks.patches
                 Color startColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorStart.Value, MapPatch.colorObjectBacktrack);
                 Color endColor = Helpers.ToColor(Plugin.MapObjectBacktrackColorEnd.Value, MapPatch.colorObjectBacktrack);
 
-                return Color.Lerp(startColor, endColor, (float)index/(float)count);
+                return Color.Lerp(startColor, endColor, (float)index/count);
             }
 
             if (mb == null)

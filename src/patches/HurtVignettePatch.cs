@@ -19,10 +19,10 @@ namespace RepoHUDTweaks.patches
 			__instance.activeColor = Helpers.ToColor(Plugin.HurtVignetteColor.Value, __instance.activeColor);
 			// The health-based mode replaces the game's update completely; otherwise the game's
 			// vignette logic runs.
-			if ( Plugin.HurtVignetteHealthBased.Value && (bool)PlayerAvatar.instance.playerHealth ) {
+			if ( Plugin.HurtVignetteHealthBased.Value && PlayerAvatar.instance.playerHealth ) {
 				// Example: 25 of 100 health gives 0.25, so the scale sits a quarter of the way
 				// from min to max.
-				float healthScale = ( (float)PlayerAvatar.instance.playerHealth.health / (float)PlayerAvatar.instance.playerHealth.maxHealth );
+				float healthScale = ( (float)PlayerAvatar.instance.playerHealth.health / PlayerAvatar.instance.playerHealth.maxHealth );
 				// Min and max are sorted here, so swapped settings still give a valid lerp range.
 				float max = Mathf.Max(Plugin.HurtVignetteHealthBasedScaleMax.Value, Plugin.HurtVignetteHealthBasedScaleMin.Value);
 				float min = Mathf.Min(Plugin.HurtVignetteHealthBasedScaleMax.Value, Plugin.HurtVignetteHealthBasedScaleMin.Value);
