@@ -28,7 +28,7 @@ namespace RepoHUDTweaks.patches
 				float min = Mathf.Min(Plugin.HurtVignetteHealthBasedScaleMax.Value, Plugin.HurtVignetteHealthBasedScaleMin.Value);
 				if ( ( healthScale >= 1.0f && !Plugin.HurtVignetteAtMaxHealth.Value ) || ( PlayerAvatar.instance.isDisabled && !Plugin.HurtVignetteWhileDead.Value ) ) {
 					// Multiplying by all-zero makes the vignette fully transparent.
-					__instance.image.color *= new Color(0, 0, 0, 0);
+					__instance.image.color *= Color.clear;
 				}
 				else {
 					__instance.image.color = __instance.activeColor;
