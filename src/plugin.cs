@@ -281,14 +281,13 @@ namespace RepoHUDTweaks {
         private void SetupConfig() {
             // Opened with saveOnInit true, so the file and its two switch entries are written to
             // disk the first time, even if nothing is changed.
-            var normalConfig = new ConfigFile(GlobalConfigFile, true);
+            // Only the switch entries are bound to globalConfig. All feature settings go through
+            // configToUse, and a few go straight to Config.
+            globalConfig = new ConfigFile(GlobalConfigFile, true);
             // This is the copy that stands in for this setup's own settings when "Use Global
             // Config" is on. It is opened here even when the switch is off, so both files get
             // created on every start.
             var localConfig = new ConfigFile(GlobalLocalConfigFile, true);
-            // Only the switch entries are bound to globalConfig. All feature settings go through
-            // configToUse, and a few go straight to Config.
-            globalConfig = normalConfig;
 
             UseGlobalConfig = globalConfig.Bind("Global Config", "Use Global Config", false, "Whether to use your global configuration file (if it exists). When checked, will ignore the config file in this specific modpack, and instead uses your own.");
             SaveToGlobalConfig = globalConfig.Bind("Global Config", "Save This Config to Global Config", false, "Whether to copy this config to your global config. This will overwrite it, be careful! Will automatically uncheck after saving.");

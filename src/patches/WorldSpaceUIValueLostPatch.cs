@@ -78,9 +78,8 @@ class WorldSpaceUIValueLostPatch {
         // the new size.
         __instance.transform.localScale = __instance.scale;
 
-        var timer = Plugin.WSUIVL_InterpolateTimer.Value
+        __instance.timer = Plugin.WSUIVL_InterpolateTimer.Value
             ? Mathf.Lerp(higher.time.Value, lower.time.Value, lerpvalue)
             : higher.time.Value;
-        __instance.timer = timer;
     }
 }
