@@ -25,7 +25,7 @@ namespace RepoHUDTweaks.patches
             if (!Aim.instance || Aim.instance.aimStates.Count == 0)
                 return;
 
-            Aim.AimState defaultState = Aim.instance.defaultState;
+            Aim.AimState activeState = Aim.instance.defaultState;
 
             // Each state's own colour is passed as the fallback, so its colour is kept when the
             // setting cannot be used.
@@ -35,7 +35,7 @@ namespace RepoHUDTweaks.patches
                 // at once; with no match the default state is used.
                 if (Aim.instance.currentState == aimState.State)
                 {
-                    defaultState = aimState;
+                    activeState = aimState;
                 }
 
                 switch(aimState.State)
@@ -72,7 +72,7 @@ namespace RepoHUDTweaks.patches
             }
 
             // setting current aim state
-            Aim.instance.currentColor = Aim.instance.image.color = defaultState.Color;
+            Aim.instance.currentColor = Aim.instance.image.color = activeState.Color;
         }
     }
 }

@@ -11,8 +11,8 @@ namespace RepoHUDTweaks.patches
 		/// <summary>
 		/// One-entry cache of the last raw object name and its cleaned result.
 		/// </summary>
-		private static string cachedName = "";
-		private static string lastName = "";
+		private static string lastRawName = "";
+		private static string lastCleanName = "";
 
 		[HarmonyPatch("Update")]
 		[HarmonyPostfix]
@@ -50,10 +50,10 @@ namespace RepoHUDTweaks.patches
 
 		static string GetName (string gameObjectName)
 		{
-			if ( gameObjectName == cachedName ) return lastName;
+			if ( gameObjectName == lastRawName ) return lastCleanName;
 			// The themed prefixes are stripped before the plain one, otherwise "Valuable " would
 			// leave the theme word behind.
-			lastName = gameObjectName
+			lastCleanName = gameObjectName
 				.Replace("Valuable Wizard ", "")
 				.Replace("Valuable Manor ", "")
 				.Replace("Valuable Arctic ", "")
@@ -61,8 +61,8 @@ namespace RepoHUDTweaks.patches
 				.Replace("Valuable Desert ", "")
 				.Replace("Valuable ", "")
 				.Replace("(Clone)", "");
-			cachedName = gameObjectName;
-			return lastName;
+			lastRawName = gameObjectName;
+			return lastCleanName;
 		}
 	}
 } 

@@ -64,22 +64,22 @@ class WorldSpaceUIValueLostPatch {
 
         // Blending goes from the reached tier towards the one above it, so a value that sits just
         // under the next tier already looks almost like that tier.
-        var (higher, lower, lerpvalue) = GetBreakpoint(__instance.value);
+        var (reached, above, lerpvalue) = GetBreakpoint(__instance.value);
 
         __instance.textColor = Plugin.WSUIVL_InterpolateColor.Value
-            ? Color.Lerp(Helpers.ToColor(higher.color.Value, VALUE_LOST_COLOR), Helpers.ToColor(lower.color.Value, VALUE_LOST_COLOR), lerpvalue)
-            : Helpers.ToColor(higher.color.Value, VALUE_LOST_COLOR);
+            ? Color.Lerp(Helpers.ToColor(reached.color.Value, VALUE_LOST_COLOR), Helpers.ToColor(above.color.Value, VALUE_LOST_COLOR), lerpvalue)
+            : Helpers.ToColor(reached.color.Value, VALUE_LOST_COLOR);
 
         var scale = Plugin.WSUIVL_InterpolateScale.Value
-            ? Mathf.Lerp(higher.scale.Value, lower.scale.Value, lerpvalue)
-            : higher.scale.Value;
+            ? Mathf.Lerp(reached.scale.Value, above.scale.Value, lerpvalue)
+            : reached.scale.Value;
         __instance.scale = Vector3.one * scale;
         // The scale is also applied to the transform straight away, so the first frame is drawn at
         // the new size.
         __instance.transform.localScale = __instance.scale;
 
         __instance.timer = Plugin.WSUIVL_InterpolateTimer.Value
-            ? Mathf.Lerp(higher.time.Value, lower.time.Value, lerpvalue)
-            : higher.time.Value;
+            ? Mathf.Lerp(reached.time.Value, above.time.Value, lerpvalue)
+            : reached.time.Value;
     }
 }
