@@ -22,10 +22,6 @@ namespace UnityEngine.UI
     public class RawImage : Graphic
     {
     }
-
-    public class CanvasScaler : Behaviour
-    {
-    }
 }
 
 namespace TMPro
